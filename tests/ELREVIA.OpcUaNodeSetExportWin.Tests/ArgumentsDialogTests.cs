@@ -1,26 +1,22 @@
+using ELREVIA.OpcUaNodeSetExportWin.Commands;
 using ELREVIA.OpcUaNodeSetExportWin.TestAutomation;
-using ELREVIA.OpcUaNodeSetExportWin.UI.Commands;
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using Xunit;
 
 namespace ELREVIA.OpcUaNodeSetExportWin.Tests
 {
     public class ArgumentsDialogTests
     {
-        private static DialogResult ShowDialog(Action<ITestableUI> drive)
+        private static string[] ShowDialog(Action<ITestableUI> drive)
         {
-            using (OpcUaNodeSetExportCommandArguments dialog = new OpcUaNodeSetExportCommandArguments())
-            {
-                return DialogDriver.Drive(() => dialog.ShowDialog(), drive);
-            }
+            return DialogDriver.Drive(() => new OpcUaNodeSetExportCommand().CreateBatchArguments(false), drive);
         }
 
         [Fact]
         public void EachFieldIsCheckedAsTypedAndOkWaitsForAllThree()
         {
-            DialogResult result = ShowDialog(ui =>
+            string[] arguments = ShowDialog(ui =>
             {
                 Assert.Equal("False", ui.GetValue("IsOkButtonEnabled"));
                 Assert.NotEqual("", ui.GetValue("DestinationFilePathlErrorProviderError"));
@@ -38,7 +34,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
                 ui.InvokeAction("ClickOk");
             });
 
-            Assert.Equal(DialogResult.OK, result);
+            Assert.NotNull(arguments);
         }
 
         [Fact]
@@ -46,13 +42,13 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
         {
             TestableUIRegistry registry = new TestableUIRegistry();
 
-            DialogResult result = ShowDialog(ui =>
+            string[] arguments = ShowDialog(ui =>
             {
                 Assert.Equal(DialogDriver.ID, ui.TestAutomationID);
                 ui.BeginInvokeAction("ClickCancel");
             });
 
-            Assert.Equal(DialogResult.Cancel, result);
+            Assert.Null(arguments);
             Assert.Null(registry.GetTestableUI(DialogDriver.ID));
             Assert.Throws<NotSupportedException>(() => registry.Register(new OtherUI()));
         }
