@@ -15,9 +15,9 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
                 // arguments without a separator are silently ignored.
                 if (currentArgument.IndexOf(ARGUMENTS_SEPARATOR) > 0)
                 {
-                    // Split cuts at every separator, so "a=b=c" keeps only "b" as the value. A
+                    // Split cuts at the first separator only, so "a=b=c" keeps "b=c" as the value. A
                     // repeated key makes Add throw.
-                    string[] splittedArgument = currentArgument.Split(ARGUMENTS_SEPARATOR);
+                    string[] splittedArgument = currentArgument.Split(new[] { ARGUMENTS_SEPARATOR }, 2);
                     argumentsDictionary.Add(splittedArgument[0], splittedArgument[1]);
                 }
             }
@@ -26,8 +26,8 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
         }
 
         /// <summary>
-        /// Inverse of CreateFromBatchArguments for values without a separator; an empty dictionary
-        /// yields an empty array.
+        /// Inverse of CreateFromBatchArguments, also for values with a separator (keys have none); an
+        /// empty dictionary yields an empty array.
         /// </summary>
         public string[] ToBatchArguments()
         {

@@ -2,6 +2,7 @@ using ELREVIA.OpcUaNodeSetExportWin.Commands;
 using ELREVIA.OpcUaNodeSetExportWin.TestAutomation;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 namespace ELREVIA.OpcUaNodeSetExportWin.Tests
@@ -31,6 +32,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
                 ui.SetValue("DestinationFilePathString", "/tmp/out.xml");
                 Assert.Equal("", ui.GetValue("DestinationFilePathlErrorProviderError"));
                 Assert.Equal("True", ui.GetValue("IsOkButtonEnabled"));
+                Assert.Equal(new[] { "opc.tcp://localhost:4840", "urn:sample", "/tmp/out.xml" }, new[] { "UrlString", "NameSpaceString", "DestinationFilePathString" }.Select(ui.GetValue));
                 ui.InvokeAction("ClickOk");
             });
 

@@ -19,11 +19,11 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
             m_server = server;
         }
 
-        private string Export(string nameSpace, params string[] more)
+        private string Export(string nameSpace)
         {
             string destination = StandInServer.TempFile("export.xml");
             Directory.CreateDirectory(Path.GetDirectoryName(destination));
-            new OpcUaNodeSetExportCommand().ExecuteBatch(new[] { "url=" + m_server.Url, "namespace=" + nameSpace, "destinationfilepath=" + destination }.Concat(more).ToArray());
+            new OpcUaNodeSetExportCommand().ExecuteBatch(new[] { "url=" + m_server.Url, "namespace=" + nameSpace, "destinationfilepath=" + destination });
             return destination;
         }
 
@@ -46,9 +46,22 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
         }
 
         [Fact]
-        public void BatchExportWithUiClosesTheProgressWindowOnceTheFileIsWritten()
+        public void TheDialogsArgumentsExportWithTheProgressWindowToAPathWithASeparator()
         {
-            AssertSampleNodes(Export(StandInServer.SAMPLE_NAMESPACE, "withui=true"));
+            string destination = StandInServer.TempFile("out=1.xml");
+            OpcUaNodeSetExportCommand command = new OpcUaNodeSetExportCommand();
+            string[] arguments = DialogDriver.Drive(() => command.CreateBatchArguments(false), ui =>
+            {
+                ui.SetValue("UrlString", m_server.Url);
+                ui.SetValue("NameSpaceString", StandInServer.SAMPLE_NAMESPACE);
+                ui.SetValue("DestinationFilePathString", destination);
+                ui.BeginInvokeAction("ClickOk");
+            });
+            Directory.CreateDirectory(Path.GetDirectoryName(destination));
+
+            command.ExecuteBatch(arguments);
+
+            AssertSampleNodes(destination);
         }
 
         [Fact]

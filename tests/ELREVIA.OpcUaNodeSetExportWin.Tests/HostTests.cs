@@ -67,7 +67,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
             {
                 OpcUaNodeSetExportCommandArguments dialog = (OpcUaNodeSetExportCommandArguments)ui;
                 Assert.False((bool)dialog.Invoke(new Func<bool>(() => dialog.NameSpacetextBoxEnabled)));
-                Assert.Equal("urn:elrevia:sample-controller", (string)dialog.Invoke(new Func<string>(() => dialog.NameSpaceString)));
+                Assert.Equal("urn:elrevia:sample-controller", ui.GetValue("NameSpaceString"));
                 ui.SetValue("UrlString", "opc.tcp://127.0.0.1:4840");
                 ui.SetValue("DestinationFilePathString", "/tmp/out.xml");
                 ui.InvokeAction("ClickOk");

@@ -209,6 +209,18 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
             {
                 switch (myStateID)
                 {
+                    case TestStateID.UrlString:
+                        r = m_urlTextBox.Text;
+                        break;
+
+                    case TestStateID.NameSpaceString:
+                        r = m_tbNameSpace.Text;
+                        break;
+
+                    case TestStateID.DestinationFilePathString:
+                        r = m_tbDestinationFilePath.Text;
+                        break;
+
                     case TestStateID.UrlErrorProviderError:
                         r = m_urlErrorProvider.GetError(m_urlTextBox);
                         break;
@@ -226,9 +238,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
                         break;
 
                     default:
-                        // Reached for UrlString, NameSpaceString and DestinationFilePathString,
-                        // which have no read case. It is also reached for numeric IDs outside the
-                        // enum.
+                        // Reached only for numeric IDs outside the enum.
                         throw new NotImplementedException("The control state ID '" + stateID + "' is not implemented");
                 }
             };
