@@ -69,10 +69,11 @@ async function exportNodeSet(session) {
             })));
             for (const reference of results.flatMap((result) => result.references || [])) {
                 const target = new NodeId(reference.nodeId.identifierType, reference.nodeId.value, reference.nodeId.namespace);
-                if (reference.nodeId.serverIndex || seen.has(target.toString())) {
+                const key = target.toString();
+                if (reference.nodeId.serverIndex || seen.has(key)) {
                     continue;
                 }
-                seen.add(target.toString());
+                seen.add(key);
                 next.push(target);
                 if (target.namespace === index) {
                     kept.push(target);
@@ -99,13 +100,13 @@ async function exportNodeSet(session) {
     // Types first, so that a loader meets each type before its instances.
     nodes.sort((a, b) => b.nodeClass - a.nodeClass);
     const body = nodes.map((node) => {
-        const name = node.browseName;
+        const nameIndex = fileIndex(node.browseName.namespaceIndex);
         const variable = node.nodeClass === NodeClass.Variable || node.nodeClass === NodeClass.VariableType;
         const typeAttributes = variable ? ` DataType="${escape(id(node.dataType))}" ValueRank="${node.valueRank}"` : "";
         const references = node.references.map((reference) =>
             `      <Reference ReferenceType="${escape(id(reference.referenceTypeId))}"${reference.isForward ? "" : " IsForward=\"false\""}>${escape(id(reference.nodeId))}</Reference>`);
         return [
-            `  <UA${NodeClass[node.nodeClass]} NodeId="${escape(id(node.nodeId))}" BrowseName="${escape((fileIndex(name.namespaceIndex) ? `${fileIndex(name.namespaceIndex)}:` : "") + name.name)}"${typeAttributes}>`,
+            `  <UA${NodeClass[node.nodeClass]} NodeId="${escape(id(node.nodeId))}" BrowseName="${escape((nameIndex ? `${nameIndex}:` : "") + node.browseName.name)}"${typeAttributes}>`,
             `    <DisplayName>${escape(node.displayName.text || "")}</DisplayName>`,
             "    <References>", ...references, "    </References>",
             `  </UA${NodeClass[node.nodeClass]}>`

@@ -1,7 +1,6 @@
 using ELREVIA.OpcUaNodeSetExportClient;
 using ELREVIA.OpcUaNodeSetExportWin.Commands;
 using System;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
@@ -22,7 +21,6 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
         private string Export(string nameSpace)
         {
             string destination = StandInServer.TempFile("export.xml");
-            Directory.CreateDirectory(Path.GetDirectoryName(destination));
             new OpcUaNodeSetExportCommand().ExecuteBatch(new[] { "url=" + m_server.Url, "namespace=" + nameSpace, "destinationfilepath=" + destination });
             return destination;
         }
@@ -57,7 +55,6 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
                 ui.SetValue("DestinationFilePathString", destination);
                 ui.BeginInvokeAction("ClickOk");
             });
-            Directory.CreateDirectory(Path.GetDirectoryName(destination));
 
             command.ExecuteBatch(arguments);
 

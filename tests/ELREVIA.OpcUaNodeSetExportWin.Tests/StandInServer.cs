@@ -43,9 +43,12 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
 
         public string Url { get; }
 
+        /// <summary>
+        /// A path in a new, empty folder.
+        /// </summary>
         public static string TempFile(string name)
         {
-            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), name);
+            return Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName, name);
         }
 
         public void Dispose()
