@@ -34,9 +34,8 @@ namespace ELREVIA.OpcUaNodeSetExportWin.TestAutomation
 
         public void Register(ITestableUI testableUI)
         {
-            // The check runs as "registered type assignable from an allowed type", so it accepts a
-            // part whose type is an allowed type or a base of one.
-            if (_allowedTypes.Any(t => testableUI.GetType().IsAssignableFrom(t)))
+            // Accepts a part whose type is an allowed type or derives from one.
+            if (_allowedTypes.Any(t => t.IsAssignableFrom(testableUI.GetType())))
             {
                 _testableUIs[testableUI.TestAutomationID] = testableUI;
             }

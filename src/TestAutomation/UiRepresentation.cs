@@ -140,9 +140,8 @@ namespace ELREVIA.OpcUaNodeSetExportWin.TestAutomation
 
             public override bool Equals(object obj)
             {
-                // Compares the wrapped value against obj itself, not against another container's
-                // value.
-                return Value.Equals(obj);
+                // Compares the wrapped value against another container's value, or against obj itself.
+                return Value.Equals(obj is ValueTypeContainer<T> container ? container.Value : obj);
             }
 
             public override int GetHashCode()

@@ -36,22 +36,21 @@ namespace ELREVIA.OpcUaNodeSetExportWin.TestAutomation
 
         public int GetHashCode(Tuple<Type, List<Type>> obj)
         {
-            // Without embedded types only the main type feeds the hash.
+            // Equals matches the main type by assignability, so keys of different main types can be
+            // equal and the main type cannot feed the hash.
             if (!obj.Item2.Any())
             {
-                return obj.Item1.GetHashCode() * 397;
+                return 0;
             }
 
             int embeddedTypesHash = 0;
             foreach (var embeddedType in obj.Item2)
             {
-                // The running hash starts at 0, so this product stays 0 and embedded types never
-                // change the hash.
-                embeddedTypesHash *= embeddedType.GetHashCode();
+                // Embedded types match by assignability too, so only their number feeds the hash.
+                embeddedTypesHash++;
             }
 
-            // Multiplication binds tighter than XOR, so this is (hash * 397) ^ embeddedTypesHash.
-            return obj.Item1.GetHashCode() * 397 ^ embeddedTypesHash;
+            return embeddedTypesHash;
         }
     }
 

@@ -3,6 +3,7 @@ using ELREVIA.OpcUaNodeSetExportWin.TestAutomation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ELREVIA.OpcUaNodeSetExportWin.Tests
@@ -53,6 +54,26 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Tests
             Assert.Null(arguments);
             Assert.Null(registry.GetTestableUI(DialogDriver.ID));
             Assert.Throws<NotSupportedException>(() => registry.Register(new OtherUI()));
+        }
+
+        [Fact]
+        public void IconCacheKeysThatMatchHashAlike()
+        {
+            IconCacheKeyComparer comparer = new IconCacheKeyComparer();
+            var requested = Tuple.Create(typeof(Control), new List<Type>());
+            var stored = Tuple.Create(typeof(Button), new List<Type>());
+
+            Assert.True(comparer.Equals(requested, stored));
+            Assert.Equal(comparer.GetHashCode(requested), comparer.GetHashCode(stored));
+        }
+
+        [Fact]
+        public void ContainersOfTheSameValueAreEqual()
+        {
+            var items = new List<UiRepresentation.ValueTypeContainer<int>> { new UiRepresentation.ValueTypeContainer<int>(4840, "Port") };
+
+            Assert.Contains(new UiRepresentation.ValueTypeContainer<int>(4840, "Port"), items);
+            Assert.True(items[0].Equals(4840));
         }
 
         private class OtherUI : ITestableUI
