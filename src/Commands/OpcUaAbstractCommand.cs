@@ -1,4 +1,3 @@
-using _3S.ElreVia;
 using _3S.ElreVia.Core;
 using _3S.ElreVia.Core.Commands;
 using _3S.ElreVia.Core.Objects;

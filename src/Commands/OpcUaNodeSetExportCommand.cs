@@ -1,6 +1,4 @@
-using _3S.ElreVia;
 using _3S.ElreVia.Core.Components;
-using _3S.ElreVia.Core.Objects;
 using _3S.ElreVia.NavigatorControl;
 using _3S.ElreVia.Utilities;
 using ELREVIA.CommunicationManager;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Cryptography;
 using ELREVIA.OpcUaNodeSetExportWin.UI.Commands;
 using _3S.ElreVia.Core.Components;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Security.Cryptography;
 using System.Text;
 using _3S.ElreVia.Utilities;
-using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 
 namespace ELREVIA.OpcUaNodeSetExportWin.TestAutomation

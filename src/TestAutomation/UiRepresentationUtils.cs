@@ -1,4 +1,3 @@
-using _3S.ElreVia.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 // Stand-in for the ElreVia environment's component model (the program that loads this plug-in is not
 // rebuilt): the TypeGuid attribute that marks components, and the one place where the host hands its
 // engine, its main window and the components of the loaded assemblies to the plug-ins.
-using _3S.ElreVia.Core;
 using System;
 using System.Collections.Generic;
 using System.IO;
