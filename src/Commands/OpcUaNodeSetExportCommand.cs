@@ -75,13 +75,13 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
             {
                 int primaryProjectHandle = OpcUaAbstractCommand.GetPrimaryProjectHandle();
 
-                List<ISVNode> validNodes = GetSelectedObjectGuids();
+                List<ISVNode> selectedNodes = GetSelectedNodes();
 
                 // The namespace is taken from the selection only when exactly one selected node
                 // provides a namespace URI and a primary project is open.
-                if (-1 < primaryProjectHandle && 1 == validNodes.Count && validNodes[0].GetObjectToRead().Object is IProvidesOpcUaNamespaceURI)
+                if (-1 < primaryProjectHandle && 1 == selectedNodes.Count && selectedNodes[0].GetObjectToRead().Object is IProvidesOpcUaNamespaceURI)
                 {
-                    nameSpaceString = (validNodes[0].GetObjectToRead().Object as IProvidesOpcUaNamespaceURI)?.OpcUaNamespaceURI;
+                    nameSpaceString = (selectedNodes[0].GetObjectToRead().Object as IProvidesOpcUaNamespaceURI)?.OpcUaNamespaceURI;
                 }
             }
 
@@ -107,7 +107,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
         {
             // In the context menu, shown only for a single node whose type provides a namespace
             // URI.
-            return !bContextMenu || IsMatch(GetSelectedObjectGuids());
+            return !bContextMenu || IsMatch(GetSelectedNodes());
         }
 
         public override bool Enabled
@@ -265,7 +265,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
         && 1 == selectedNodes.Count
             && typeof(IProvidesOpcUaNamespaceURI).IsAssignableFrom(selectedNodes[0].GetMetaObjectStub().ObjectType);
 
-        private List<ISVNode> GetSelectedObjectGuids()
+        private List<ISVNode> GetSelectedNodes()
         {
             // Without an active navigator view, or with nothing selected, an empty list is
             // returned, never null.

@@ -104,7 +104,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
             // 
             resources.ApplyResources(this.m_tbNameSpace, "m_tbNameSpace");
             this.m_tbNameSpace.Name = "m_tbNameSpace";
-            this.m_tbNameSpace.TextChanged += new System.EventHandler(this.OnNameSpaeTextBoxTextChanged);
+            this.m_tbNameSpace.TextChanged += new System.EventHandler(this.OnNameSpaceTextBoxTextChanged);
             // 
             // m_destinationFilePathErrorProvider
             // 

@@ -399,7 +399,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
             m_okButton.Enabled = ValidateArguments();
         }
 
-        private void OnNameSpaeTextBoxTextChanged(object sender, EventArgs e)
+        private void OnNameSpaceTextBoxTextChanged(object sender, EventArgs e)
         {
             m_okButton.Enabled = ValidateArguments();
         }

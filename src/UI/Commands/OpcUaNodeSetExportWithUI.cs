@@ -25,7 +25,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
 
         string _currentState = "";
 
-        CancellationTokenSource token = new CancellationTokenSource();
+        CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
 
         /// <summary>
         /// Constructor
@@ -49,7 +49,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
             {
                 try
                 {
-                    await client.CreateNodesetFileAsync(uri.ToString(), nameSpace, destinationFilePath, token.Token, this.statecallback);
+                    await client.CreateNodesetFileAsync(uri.ToString(), nameSpace, destinationFilePath, cancellationTokenSource.Token, this.statecallback);
                     // Set only on success. An OpcUaNodeSetExportException leaves the dialog open
                     // and shows the message.
                     _exportFinished = true;
@@ -89,7 +89,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
 
         private void CancelExport()
         {
-            token.Cancel();
+            cancellationTokenSource.Cancel();
             // Makes the next tick close the dialog without waiting for the export to see the
             // cancellation.
             _exportFinished = true;
