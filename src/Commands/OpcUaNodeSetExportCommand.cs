@@ -52,9 +52,8 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
             }
 
             Uri uri;
-            string validatedUriString;
             // Run again only to get the parsed Uri; its result is already known to be true.
-            ValidateUrlString(argumentsDictionary[OpcUaNodeSetExportCommand.URL_KEY], out uri, out validatedUriString);
+            ValidateUrlString(argumentsDictionary[OpcUaNodeSetExportCommand.URL_KEY], out uri, out _);
             // Anything but exactly "true" means no UI, matching the case-sensitive check in
             // ValidateWithUi.
             var withUi = argumentsDictionary.GetValueOrDefault(OpcUaNodeSetExportCommand.WITH_USER_ITF, "false") == "true";
@@ -79,9 +78,9 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
 
                 // The namespace is taken from the selection only when exactly one selected node
                 // provides a namespace URI and a primary project is open.
-                if (-1 < primaryProjectHandle && 1 == selectedNodes.Count && selectedNodes[0].GetObjectToRead().Object is IProvidesOpcUaNamespaceURI)
+                if (-1 < primaryProjectHandle && 1 == selectedNodes.Count && selectedNodes[0].GetObjectToRead().Object is IProvidesOpcUaNamespaceURI namespaceProvider)
                 {
-                    nameSpaceString = (selectedNodes[0].GetObjectToRead().Object as IProvidesOpcUaNamespaceURI)?.OpcUaNamespaceURI;
+                    nameSpaceString = namespaceProvider.OpcUaNamespaceURI;
                 }
             }
 
@@ -160,11 +159,10 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
         /// </summary>
         internal static bool ValidateArguments(string urlString, string nameSpaceString, string destinationFilePathString, string withUi, out string errorMessage)
         {
-            bool valid = true;
             Uri uri;
             string validateUrlErrorMessage, validateNamespaceErrorMessage, validateDestinationFilePathErrorMessage, validateWithUiErrorMessage;
 
-            valid = ValidateUrlString(urlString, out uri, out validateUrlErrorMessage);
+            bool valid = ValidateUrlString(urlString, out uri, out validateUrlErrorMessage);
             valid &= ValidateNameSpaceString(nameSpaceString, out validateNamespaceErrorMessage);
             valid &= ValidateDestinationFilePathString(destinationFilePathString, out validateDestinationFilePathErrorMessage);
             valid &= ValidateWithUi(withUi, out validateWithUiErrorMessage);
@@ -195,9 +193,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
 
         internal static bool ValidateNameSpaceString(string nameSpaceString, out string errorMessage)
         {
-            bool valid = false;
-
-            valid = !string.IsNullOrWhiteSpace(nameSpaceString);
+            bool valid = !string.IsNullOrWhiteSpace(nameSpaceString);
 
             errorMessage = valid ? string.Empty : string.Format(Strings.OpcUa_Node_Set_Export_Command_Invalid_NameSpace, nameSpaceString);
             return valid;
@@ -223,9 +219,8 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
 
         internal static bool ValidateWithUi(string withUiString, out string errorMessage)
         {
-            bool valid = false;
             // Case-sensitive: "True" or "TRUE" fail.
-            valid = withUiString == "true" || withUiString == "false";
+            bool valid = withUiString == "true" || withUiString == "false";
             errorMessage = valid ? string.Empty : string.Format(Strings.OpcUa_Node_Set_Export_Command_Invalid_With_Ui, withUiString);
             return valid;
         }
@@ -293,8 +288,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.Commands
             }
             else
             {
-                var opcuanodesetexportwithui = new OpcUaNodeSetExportWithUI(client);
-                opcuanodesetexportwithui.DoExport(uri, nameSpace, destinationFilePath, APEnvironment.FrameForm);
+                new OpcUaNodeSetExportWithUI(client).DoExport(uri, nameSpace, destinationFilePath, APEnvironment.FrameForm);
             }
         }
 
