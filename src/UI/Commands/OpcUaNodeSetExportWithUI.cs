@@ -37,7 +37,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
             this.client = client;
         }
 
-        private async System.Threading.Tasks.Task RunExport(Uri uri, string nameSpace, string destinationFilePath)
+        private async Task RunExport(Uri uri, string nameSpace, string destinationFilePath)
         {
             _currentState = "Testing Connection";
 
@@ -78,7 +78,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
             m_updateTimer.Start();
             // Runs in the background so that ShowDialog can start the modal message loop the timer
             // depends on.
-            System.Threading.Tasks.Task task = System.Threading.Tasks.Task.Run(async () =>
+            Task.Run(async () =>
             {
                 await RunExport(uri, nameSpace, destinationFilePath);
             });
