@@ -142,10 +142,10 @@ namespace ELREVIA.OpcUaNodeSetExportWin.UI.Commands
         private bool ValidateArguments()
         {
             bool r = ValidateUrl();
-            // The validator is on the left of &&, so it runs even when r is already false. Writing
+            // &= does not short-circuit, so each validator runs even when r is already false. Writing
             // "r && Validate...()" would short-circuit and leave stale error icons.
-            r &= ValidateDestinationFilePathString() && r;
-            r &= ValidateNameSpace() && r;
+            r &= ValidateDestinationFilePathString();
+            r &= ValidateNameSpace();
             return r;
         }
 
