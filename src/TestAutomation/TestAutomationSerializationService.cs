@@ -25,8 +25,7 @@ namespace ELREVIA.OpcUaNodeSetExportWin.TestAutomation
             // Items that are not containers of T are skipped silently; only their values, not
             // display texts, are written.
             var values = objectCollection.OfType<UiRepresentation.ValueTypeContainer<T>>().ToList();
-            var textArray = values.Select(x => x.Value);
-            return TestAutomationSerializationService.Serialize(textArray);
+            return TestAutomationSerializationService.Serialize(values.Select(x => x.Value));
         }
     }
 }

@@ -42,14 +42,8 @@ namespace ELREVIA.OpcUaNodeSetExportWin.TestAutomation
                 return 0;
             }
 
-            int embeddedTypesHash = 0;
-            foreach (var embeddedType in obj.Item2)
-            {
-                // Embedded types match by assignability too, so only their number feeds the hash.
-                embeddedTypesHash++;
-            }
-
-            return embeddedTypesHash;
+            // Embedded types match by assignability too, so only their number feeds the hash.
+            return obj.Item2.Count;
         }
     }
 
