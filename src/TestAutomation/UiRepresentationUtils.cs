@@ -37,11 +37,6 @@ namespace ELREVIA.OpcUaNodeSetExportWin.TestAutomation
         {
             // Equals matches the main type by assignability, so keys of different main types can be
             // equal and the main type cannot feed the hash.
-            if (!obj.Item2.Any())
-            {
-                return 0;
-            }
-
             // Embedded types match by assignability too, so only their number feeds the hash.
             return obj.Item2.Count;
         }
